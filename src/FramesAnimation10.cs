@@ -43,7 +43,7 @@ public class FramesAnimation10 : MonoBehaviour
 
 	private void OnEnable()
 	{
-		this.rendererDelegate.material.mainTexture = this.textureArray[0];
+		this.RevertToInitialState();
 	}
 
 	private void OnDisable()
@@ -63,8 +63,9 @@ public class FramesAnimation10 : MonoBehaviour
 			this.indexOfTexture = 0;
 			if (!this.doLoopAnimation)
 			{
-				// Without looping, no further call is scheduled, but the state stays PLAYING.
-				// StartAnimation is then ignored until StopAnimation runs.
+				// Without looping, no further call is scheduled and the state goes back to NONE,
+				// so StartAnimation can play the pass again.
+				this.currentAnimationState = FramesAnimation10.AnimationState.NONE;
 				return;
 			}
 			base.Invoke("AnimationProcess", this.delayBetweenAnimation + this.delayBetweenLoop);

@@ -43,7 +43,7 @@ public class FramesAnimation2 : MonoBehaviour
 
 	private void OnEnable()
 	{
-		this.rendererDelegate.material.mainTexture = this.textureArray[0];
+		this.RevertToInitialState();
 	}
 
 	private void OnDisable()
@@ -62,6 +62,7 @@ public class FramesAnimation2 : MonoBehaviour
 			this.indexOfTexture = 0;
 			if (!this.doLoopAnimation)
 			{
+				this.currentAnimationState = FramesAnimation2.AnimationState.NONE;
 				return;
 			}
 			// After the last frame, the next cycle waits one frame delay plus delayBetweenLoop.

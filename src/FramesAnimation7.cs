@@ -40,7 +40,7 @@ public class FramesAnimation7 : MonoBehaviour
     }
     void OnEnable()
     {
-        rendererDelegate.material.mainTexture = textureArray[0];
+        RevertToInitialState();
     }
     void OnDisable()
     {
@@ -56,8 +56,8 @@ public class FramesAnimation7 : MonoBehaviour
         SetTextureOfIndex();
         indexOfTexture++;
 
-        // After the last frame the index wraps to 0. With looping off nothing is scheduled, and
-        // the last frame stays shown.
+        // After the last frame the index wraps to 0. With looping off nothing is scheduled, the
+        // last frame stays shown and the state goes back to NONE, so StartAnimation can replay it.
         if (indexOfTexture == textureArray.Length)
         {
             // animation finished
@@ -66,6 +66,8 @@ public class FramesAnimation7 : MonoBehaviour
             // do a new loop?
             if (doLoopAnimation)
                 Invoke("AnimationProcess", delayBetweenAnimation + delayBetweenLoop);
+            else
+                currentAnimationState = AnimationState.NONE;
         }
         else
         {

@@ -45,6 +45,6 @@ public class WebCamManager : MonoBehaviour
     void Update()
     {
         // Requires StartRearCam to have run first; otherwise _webCamTexture is null here.
-        t.rotation = baseRotation * Quaternion.AngleAxis(_webCamTexture.videoRotationAngle, Vector3.left);
+        t.rotation = baseRotation * Quaternion.AngleAxis(_webCamTexture.videoRotationAngle, Vector3.back);
     }
 }

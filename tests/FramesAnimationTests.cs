@@ -56,6 +56,8 @@ public class FramesAnimationTests
     [InlineData(1, false)]
     [InlineData(3, true)]
     [InlineData(3, false)]
+    [InlineData(2, false)] [InlineData(4, false)] [InlineData(5, false)] [InlineData(6, false)]
+    [InlineData(7, false)] [InlineData(8, false)] [InlineData(9, false)] [InlineData(10, false)]
     public void AfterTheLastFrame(int id, bool doLoopAnimation)
     {
         var animation = Character(id);
@@ -74,22 +76,32 @@ public class FramesAnimationTests
         Assert.Equal(doLoopAnimation ? "00" : "11", Frame(animation));
         Engine.Step(5f);
         Assert.Equal(doLoopAnimation ? "10" : "11", Frame(animation));
+
+        if (!doLoopAnimation)
+        {
+            // The pass has ended, so it can be started again.
+            animation.StartAnimation();
+            Engine.Step(1f);
+            Assert.Equal("01", Frame(animation));
+        }
     }
 
     [Theory]
-    [InlineData(1)]
-    [InlineData(3)]
-    public void WithoutSharedMaterialOnlyThisRendererChanges(int id)
+    [InlineData(1, false)]
+    [InlineData(3, false)]
+    [InlineData(1, true)] [InlineData(2, true)] [InlineData(3, true)] [InlineData(4, true)] [InlineData(5, true)]
+    [InlineData(6, true)] [InlineData(7, true)] [InlineData(8, true)] [InlineData(9, true)] [InlineData(10, true)]
+    public void SharedMaterialReachesTheOtherRenderersOnlyWhenOn(int id, bool useSharedMaterial)
     {
         var scene = Scene.Load();
-        // Character 2 shares the material; hidden, it never took a copy of its own.
-        var other = scene.Characters[1].GetComponent<Renderer>();
-        scene.Characters[id - 1].SetActive(true);
+        // The next character shares the material; hidden, it never took a copy of its own.
+        var other = scene.Characters[id % 10].GetComponent<Renderer>();
         dynamic animation = scene.FramesAnimations[id - 1];
-        animation.useSharedMaterial = false;
+        animation.useSharedMaterial = useSharedMaterial;
+        scene.Characters[id - 1].SetActive(true);
         animation.StartAnimation();
         Engine.Step(1f);
         Assert.Equal("01", Frame(animation));
-        Assert.Null(other.sharedMaterial.mainTexture);
+        Assert.Equal(useSharedMaterial ? animation.textureArray[1] : null, other.sharedMaterial.mainTexture);
     }
 }

@@ -157,7 +157,8 @@ public class GameTests
         WebCamManager._webCamTexture.videoRotationAngle = 90;
         Engine.Step(0.1f);
         var manager = scene.WebCamTexureQuad.GetComponent<WebCamManager>();
-        AssertNear(manager.baseRotation * Quaternion.AngleAxis(90, Vector3.left), scene.WebCamTexureQuad.transform.rotation);
+        // Turned clockwise in its own plane, still facing the view.
+        AssertNear(manager.baseRotation * Quaternion.Euler(0, 0, -90), scene.WebCamTexureQuad.transform.rotation);
         WebCamManager._webCamTexture.videoRotationAngle = 0;
     }
 
