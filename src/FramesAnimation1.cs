@@ -23,7 +23,7 @@ public class FramesAnimation1 : MonoBehaviour
 
 	public bool doLoopAnimation = true;
 
-	private float idealFrameRate = 0.041666668f;
+	private float idealFrameRate = 1.0f / 24.0f;
 
 	public enum AnimationState
 	{
@@ -80,8 +80,8 @@ public class FramesAnimation1 : MonoBehaviour
 		{
 			this.RevertToInitialState();
 			// Seconds per frame are idealFrameRate times frame count over AnimationSpeed. For
-			// example, 0.0416667 * 12 / 1 = 0.5 s. AnimationSpeed must be nonzero.
-			this.delayBetweenAnimation = this.idealFrameRate * (float)this.textureArray.Length / this.AnimationSpeed;
+			// example, 1/24 * 12 / 1 = 0.5 s. AnimationSpeed must be nonzero.
+			this.delayBetweenAnimation = this.idealFrameRate * this.textureArray.Length / this.AnimationSpeed;
 			this.currentAnimationState = FramesAnimation1.AnimationState.PLAYING;
 			base.Invoke("AnimationProcess", this.delayBetweenAnimation);
 		}

@@ -23,7 +23,7 @@ public class FramesAnimation10 : MonoBehaviour
 
 	public bool doLoopAnimation = true;
 
-	private float idealFrameRate = 0.041666668f;
+	private float idealFrameRate = 1.0f / 24.0f;
 
 	public enum AnimationState
 	{
@@ -85,8 +85,8 @@ public class FramesAnimation10 : MonoBehaviour
 		{
 			this.RevertToInitialState();
 			// Seconds per frame rise with frame count and fall with AnimationSpeed: 24 frames at
-			// speed 2 give 0.0416667 * 24 / 2 = 0.5 s. A speed of 0 makes the delay infinite.
-			this.delayBetweenAnimation = this.idealFrameRate * (float)this.textureArray.Length / this.AnimationSpeed;
+			// speed 2 give 1/24 * 24 / 2 = 0.5 s. A speed of 0 makes the delay infinite.
+			this.delayBetweenAnimation = this.idealFrameRate * this.textureArray.Length / this.AnimationSpeed;
 			this.currentAnimationState = FramesAnimation10.AnimationState.PLAYING;
 			base.Invoke("AnimationProcess", this.delayBetweenAnimation);
 		}
