@@ -36,10 +36,10 @@ public class GameManager : MonoBehaviour
     public bool isAnimationStart = false;
 
     /// <summary>
-    /// This field records the screen id from ActiveScreen (1 title, 2 selection, 3 play), not the
-    /// character; the character id is read from CharacterSelectionController.
+    /// The screen id from ActiveScreen (1 title, 2 selection, 3 play); the character id is read
+    /// from CharacterSelectionController.
     /// </summary>
-    public int CurrentCharacterID = 1;
+    public int CurrentScreenID = 1;
 
     private void Start()
     {
@@ -81,7 +81,7 @@ public class GameManager : MonoBehaviour
 
         if( 1 == id )
         {
-            CurrentCharacterID = 1;
+            CurrentScreenID = 1;
             TitleScreen.SetActive(true);
         }
         else if( 2 == id )
@@ -93,12 +93,12 @@ public class GameManager : MonoBehaviour
                 isFromGameplay = true;
             }
 
-            CurrentCharacterID = 2;
+            CurrentScreenID = 2;
             CharacterSelectionScreen.SetActive(true);
         }
         else if( 3 == id )
         {
-            CurrentCharacterID = 3;
+            CurrentScreenID = 3;
             PlayAreScreen.SetActive(true);
         }
     }
@@ -109,7 +109,7 @@ public class GameManager : MonoBehaviour
     IEnumerator Delay()
     {
         yield return new WaitForSeconds(2);
-        CurrentCharacterID = 2;
+        CurrentScreenID = 2;
         CharacterSelectionScreen.SetActive(true);
     }
     /// <summary>
