@@ -14,7 +14,7 @@ public class WebCamManager : MonoBehaviour
     public static WebCamDevice[] devices;
     public static GUITexture GuiTex;
 
-    private Transform t;
+    private Transform quad;
     public Quaternion baseRotation;
 
     public static void StartRearCam(Transform ShowWebTextureOn)
@@ -36,15 +36,15 @@ public class WebCamManager : MonoBehaviour
 
     void Start()
     {
-        // Needs a scene object named exactly WebCamTexureQuad, spelling included, or t stays unset
-        // and Update throws.
-        t = GameObject.Find("WebCamTexureQuad").transform;
+        // Needs a scene object named exactly WebCamTexureQuad, spelling included, or quad stays
+        // unset and Update throws.
+        quad = GameObject.Find("WebCamTexureQuad").transform;
         baseRotation = transform.rotation;
     }
 
     void Update()
     {
         // Requires StartRearCam to have run first; otherwise _webCamTexture is null here.
-        t.rotation = baseRotation * Quaternion.AngleAxis(_webCamTexture.videoRotationAngle, Vector3.back);
+        quad.rotation = baseRotation * Quaternion.AngleAxis(_webCamTexture.videoRotationAngle, Vector3.back);
     }
 }
