@@ -13,21 +13,21 @@ public class AutoRotate : MonoBehaviour
     void Update()
     {
         // With Speed 5 and all axes on, each axis turns 5 degrees per second.
-        Vector3 ObjToRotate = Vector3.one * Speed;
+        Vector3 degreesPerSecond = Vector3.one * Speed;
         if (!RotateOnX)
         {
-            ObjToRotate.x = 0;
+            degreesPerSecond.x = 0;
         }
 
         if (!RotateOnY)
         {
-            ObjToRotate.y = 0;
+            degreesPerSecond.y = 0;
         }
         if (!RotateOnZ)
         {
-            ObjToRotate.z = 0;
+            degreesPerSecond.z = 0;
         }
 
-        transform.Rotate(ObjToRotate * Time.deltaTime);
+        transform.Rotate(degreesPerSecond * Time.deltaTime);
     }
 }
