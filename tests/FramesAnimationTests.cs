@@ -4,7 +4,7 @@ using Xunit;
 // The game keeps its state in statics.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Job 7: the frame animation controls, on a class written here (1) and one of the first commit's (3).
+// The frame animation controls, on FramesAnimation1 and FramesAnimation3.
 public class FramesAnimationTests
 {
     // Character id of the game's scene, shown: twelve blank textures at one frame each half second.

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One test a job of shared/JOBS.md, each on a freshly loaded scene, as the start loads it.
+// The game through its handlers, each test on a freshly loaded scene, as the start loads it.
 public class GameTests
 {
     static StringWriter CaptureLog()
